@@ -15,6 +15,16 @@ namespace ValdeTra
     /// </summary>
     public class SpotLightViewModel : INotifyPropertyChanged
     {
+        private SpotLightData m_datum;
+        private App m_app;
+
+        public SpotLightViewModel(SpotLightData datum, App app)
+        {
+            this.m_datum = datum;
+            this.m_app = app;
+            CopyFromDatum(datum);
+        }
+
         #region Events
 
         /// <summary>
