@@ -386,16 +386,15 @@ namespace ValdeTra {
                             if (temp == null) {
                                 temp = new Group();
                                 temp.Name = o.szGroup;
-                                // Only the first lamp found with a given name feeds the group's
-                                // Active and Brightness. Later lamps in that group don't change
-                                // them.
-                                temp.Active |= o.iActive;
-                                temp.Brightness = Math.Max(temp.Brightness, o.fBrightness);
                                 List<SpotLightData> l1 = new List<SpotLightData>();
                                 temp.Data = new ObservableCollection<SpotLightData>(l1 as IEnumerable<SpotLightData>);
                                 temp.CanDelete = true;
                                 groupList.Add(temp);
                             }
+                            // Every lamp of the group feeds its Active (any lamp on) and its
+                            // Brightness (the largest).
+                            temp.Active |= o.iActive;
+                            temp.Brightness = Math.Max(temp.Brightness, o.fBrightness);
                             o.group = temp;
                             temp.Data.Add(o);
                             // noGroupExists stays true unless at least one named group is built.

@@ -85,8 +85,38 @@ namespace ValdeTra
             CopyFromDatum(new SpotLightData());
         }
 
+        /// <summary>
+        /// Writes the dialog's values into the lamp it was made with, sends the lamp and refreshes the
+        /// groups view.
+        /// </summary>
         public void Save()
         {
+            m_datum.HasModel = this.HasModel;
+            m_datum.Group = this.Group;
+            m_datum.Description = this.Description;
+
+            m_datum.Brightness = (float)this.Brightness;
+            m_datum.VisibleByVCOnly = this.VisibleByVCOnly;
+            m_datum.OverbrightEffect = this.OverbrightEffect;
+
+            m_datum.Position_X = (float)this.Position_X;
+            m_datum.Position_Y = (float)this.Position_Y;
+            m_datum.Position_Z = (float)this.Position_Z;
+
+            m_datum.Pitch = (float)this.Pitch;
+            m_datum.Heading = (float)this.Heading;
+
+            m_datum.OuterAngle = (float)this.OuterAngle;
+            m_datum.InnerAngle = (float)this.InnerAngle;
+
+            m_datum.Range = (float)this.Range;
+            m_datum.FalloffExponent = (float)this.FalloffExponent;
+
+            m_datum.DiffuseColourDay = this.DiffuseColourDay;
+            m_datum.DiffuseColourNight = this.DiffuseColourNight;
+
+            m_app.m_sc.SetClientData(m_datum);
+            m_app.RefreshGroups();
         }
 
         public bool CanSave()

@@ -36,6 +36,7 @@ namespace ValdeTra
         {
             InitializeComponent();
             this.mainApp = (App)Application.Current;
+            this.NumLight.Value = iNumLight;
             // your display unit settings
             this.SystemComboBox.SelectedItem = Properties.Settings.Default.UseImperial ? Feet : Meters;
             
@@ -117,7 +118,8 @@ namespace ValdeTra
 
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
-            var Ctx = this.DataContext;
+            var Ctx = (SpotLightViewModel)this.DataContext;
+            Ctx.Save();
             this.Close();
         }
         private void SystemComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
