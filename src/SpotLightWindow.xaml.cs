@@ -50,15 +50,15 @@ namespace ValdeTra
         }
 
         /// <summary>
-        /// Mirrors the constructor: flag 1 returns control to the add-on and lamp ID -1 deselects
-        /// the lamp.
+        /// Mirrors the constructor in reverse: lamp ID -1 deselects the lamp first, then flag 1
+        /// returns control to the add-on.
         /// </summary>
         public void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            m_sdkLib.iControlledByLib = 1;
-            this.mainApp.m_sc.SetClientData(m_sdkLib);
             m_lampObject.iLampID = -1;
             this.mainApp.m_sc.SetClientData(m_lampObject);
+            m_sdkLib.iControlledByLib = 1;
+            this.mainApp.m_sc.SetClientData(m_sdkLib);
         }
 
         private void color_ValueChanged(object sender, RoutedPropertyChangedEventArgs<System.Windows.Media.Color?> e)
