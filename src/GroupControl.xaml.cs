@@ -192,7 +192,7 @@ namespace ValdeTra {
                 sWin.Owner = mainApp.m_main;
                 sWin.m_iActiveLight = spotLightData.iNumLight;
                 // Snapshot of the lamp, taken before the dialog edits it.
-                sWin.m_iOriginalData.Clone(spotLightData);
+                sWin.m_originalData.Clone(spotLightData);
                 sWin.DataContext = spotLightViewModel;
                 sWin.ShowDialog();
                 // ShowDialog blocks, so this runs after the window closes and stores the lamp as

@@ -24,7 +24,7 @@ namespace ValdeTra
         }
             
         public int              m_iActiveLight;
-        public SpotLightData    m_iOriginalData = new SpotLightData();
+        public SpotLightData    m_originalData  = new SpotLightData();
         public SpotLightLibrary m_sdkLib        = new SpotLightLibrary();
         public SpotLightObject  m_lampObject    = new SpotLightObject();
 
@@ -107,9 +107,9 @@ namespace ValdeTra
             if (RadMessageBox.Show(this, "Revert to previous values. Are you sure?", "Confirmation", MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.OK)
             {
                 var Ctx = this.DataContext as SpotLightViewModel;
-                // Restores the values held in m_iOriginalData; whatever that field contains when
+                // Restores the values held in m_originalData; whatever that field contains when
                 // Revert is pressed is what the dialog shows.
-                Ctx.CopyFromDatum(this.m_iOriginalData);
+                Ctx.CopyFromDatum(this.m_originalData);
 
                 
                 Ctx.NotifyPropertyChanged(string.Empty);
