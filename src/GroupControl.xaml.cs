@@ -74,8 +74,6 @@ namespace ValdeTra {
         /// </summary>
         private void OnDragDropCompleted(object sender, DragDropCompletedEventArgs e)
         {
-            RadListBox listBox = sender as RadListBox;
-            Group destGroup = (Group)listBox.DataContext;
             object dropSuccessElem = DragDropPayloadManager.GetDataFromObject(e.Data, "IsDropSuccessful");
             if (dropSuccessElem != null && (bool)dropSuccessElem == true)
             {
@@ -225,9 +223,6 @@ namespace ValdeTra {
         }
 
         private void EditGroupName_Click(object sender, Telerik.Windows.RadRoutedEventArgs e) {
-            object orig = e.OriginalSource;
-            RadContextMenu menu = (RadContextMenu)sender;
-            RadListBoxItem lbi = menu.GetClickedElement<RadListBoxItem>();
         }
 
         private void copyFromListBox_SelectionChanged(object sender, SelectionChangedEventArgs e) {
@@ -268,12 +263,10 @@ namespace ValdeTra {
         /// copyFromListBox_SelectionChanged.
         /// </summary>
         private void ItemMenu_Opened(object sender, RoutedEventArgs e) {
-            GroupViewModel vm = ((GroupViewModel)(this.DataContext));
-            RadContextMenu menu = (sender as RadContextMenu);
+            RadContextMenu menu = sender as RadContextMenu;
             RadListBoxItem lbi = menu.GetClickedElement<RadListBoxItem>();
             if (lbi != null) {
                 SpotLightData spotLightDatum = lbi.DataContext as SpotLightData;
-                Group group = spotLightDatum.group;
                 m_iMenu_NumLight = spotLightDatum.iNumLight;
                 m_menuSpotLightDatum = spotLightDatum;
             }
@@ -297,13 +290,11 @@ namespace ValdeTra {
 
     public class GroupListBoxDragDropBehavior : ListBoxDragDropBehavior {
         public override bool CanStartDrag(DragDropState state) {
-            bool val = base.CanStartDrag(state);
-            return val;
+            return base.CanStartDrag(state);
         }
 
         public override bool CanDrop(DragDropState state) {
-            bool val = base.CanDrop(state);
-            return val;
+            return base.CanDrop(state);
         }
 
         public override void Drop(DragDropState state) {
@@ -367,8 +358,7 @@ namespace ValdeTra {
 
             Group uGroup = new Group();
             uGroup.Name = "(Unused)";
-            List<SpotLightData> l = new List<SpotLightData>();
-            uGroup.Data = new ObservableCollection<SpotLightData>(l as IEnumerable<SpotLightData>);
+            uGroup.Data = new ObservableCollection<SpotLightData>();
             unusedGroupList.Add(uGroup);
             uGroup.CanDelete = false;
 
@@ -386,8 +376,7 @@ namespace ValdeTra {
                             if (temp == null) {
                                 temp = new Group();
                                 temp.Name = o.szGroup;
-                                List<SpotLightData> l1 = new List<SpotLightData>();
-                                temp.Data = new ObservableCollection<SpotLightData>(l1 as IEnumerable<SpotLightData>);
+                                temp.Data = new ObservableCollection<SpotLightData>();
                                 temp.CanDelete = true;
                                 groupList.Add(temp);
                             }
@@ -407,9 +396,9 @@ namespace ValdeTra {
                 }
             }
 
-            groups = new ObservableCollection<Group>(groupList as IEnumerable<Group>);
-            unusedGroup = new ObservableCollection<Group>(unusedGroupList as IEnumerable<Group>);
-            allData = new ObservableCollection<SpotLightData>(allDataList as IEnumerable<SpotLightData>);
+            groups = new ObservableCollection<Group>(groupList);
+            unusedGroup = new ObservableCollection<Group>(unusedGroupList);
+            allData = new ObservableCollection<SpotLightData>(allDataList);
         }
 
         public ObservableCollection<SpotLightData> AllData {
@@ -444,8 +433,7 @@ namespace ValdeTra {
                     // New groups start switched on at full brightness, which is the top of the 0–1
                     // slider.
                     newGroup.Brightness = 1f;
-                    List<SpotLightData> l1 = new List<SpotLightData>();
-                    newGroup.Data = new ObservableCollection<SpotLightData>(l1 as IEnumerable<SpotLightData>);
+                    newGroup.Data = new ObservableCollection<SpotLightData>();
                     groups.Add(newGroup);
                     success = true;
                     break;

@@ -75,7 +75,6 @@ namespace ValdeTra
 
         private void doubleValue_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            var ctx = (SpotLightViewModel)this.DataContext;
         }
    
         private void Description_Changed(object sender, TextChangedEventArgs e)
@@ -86,7 +85,6 @@ namespace ValdeTra
 
         private void object_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            var ctx = (SpotLightViewModel)this.DataContext;
         }
 
         private void ResetButton_Click(object sender, RoutedEventArgs e)
